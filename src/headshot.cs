@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class headshot : MonoBehaviour {
+	public bool isdead;
+	
+	// Use this for initialization
+	void Start () {
+		isdead=false;
+	}
+	
+	void changedead()
+	{
+		isdead=true;
+	}
+	
+}
