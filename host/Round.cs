@@ -1,0 +1,1 @@
+public static class Round { public static void Build() { } }
