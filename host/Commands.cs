@@ -29,7 +29,7 @@ public static class Commands
 				Vector2 at = new Vector2(F(w[1]), F(w[2]));
 				Touch(at, TouchPhase.Began);
 				Touch(at, TouchPhase.Ended);
-				Engine.Touches = new Touch[0];
+				Lift();
 				break;
 			case "key":
 				Engine.Keys.Add(w[1]);
@@ -67,7 +67,13 @@ public static class Commands
 		const int frames = 15;
 		for (int i = 0; i < frames; i++)
 			Touch(from + (to - from) * (i / (float)(frames - 1)), i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended : TouchPhase.Moved);
+		Lift();
+	}
+
+	static void Lift()
+	{
 		Engine.Touches = new Touch[0];
+		Engine.Step();
 	}
 
 	static string P(Vector3 v) { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", v.x, v.y, v.z); }
