@@ -18,6 +18,13 @@ public static class Commands
 		string[] w = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || Engine.HasQuit) return;
 		string rest = line.Trim().Substring(w[0].Length).Trim();
+		int loads = Engine.Loads;
+		Act(w, rest, line);
+		if (Engine.Loads != loads && !Engine.HasQuit) Engine.Step();
+	}
+
+	static void Act(string[] w, string rest, string line)
+	{
 		switch (w[0])
 		{
 			case "wait": Engine.Wait(F(w[1])); break;

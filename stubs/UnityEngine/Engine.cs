@@ -18,6 +18,7 @@ namespace UnityEngine
 		public static TextWriter Out = Console.Out;
 		public static Action<int> BuildScene;
 		public static int Scene { get; private set; }
+		public static int Loads { get; private set; }
 		public static bool HasQuit { get; internal set; }
 		public static Touch[] Touches = new Touch[0];
 		public static readonly HashSet<string> Keys = new HashSet<string>();
@@ -125,6 +126,7 @@ namespace UnityEngine
 		static void Load(int level)
 		{
 			Scene = level;
+			Loads++;
 			building = true;
 			try { BuildScene?.Invoke(level); } finally { building = false; }
 			Log("scene " + level + " loaded");
