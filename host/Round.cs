@@ -46,7 +46,9 @@ public static class Round
 		mainCam.AddComponent<camerarotatez>();
 		Clips(mainCam, "Die");
 
-		crosshair = Go("firecross", panelmain);
+		// Beside Panelmain, not in it: pause and game over hide the panel but only stop the crosshair
+		// (DragCross.pause), and resume's reactivating the panel must not show the reload sign.
+		crosshair = Go("firecross", uiCamera);
 		crosshair.AddComponent<UITexture>();
 		DragCross drag = crosshair.AddComponent<DragCross>();
 		drag.wcamera = camera;
