@@ -302,6 +302,7 @@ public static class Round
 			ZombieMovement movement = zombie.AddComponent<ZombieMovement>();
 			movement.maincam = mainCam;
 			movement.zombieIcon = manager.zombieIcon;
+			movement.footStep = 3.5f;
 			ZombieAttack attack = zombie.AddComponent<ZombieAttack>();
 			attack.target = player.transform;
 			attack.damage = damage;
@@ -363,7 +364,8 @@ public static class Round
 			Go("point2", line, 14, 0, 2 + (z - 2) * 0.5f);
 			Go("point3", line, 6, 0, 2 + (z - 2) * 0.2f);
 		}
-		for (int n = 0; n < 3; n++) manager.nursepoint[n] = Go("nursepoint" + (n + 1), null, 26 + (n % 2) * 2, 0, -4 + n * 6).transform;
+		// Clear of the developer sign's line to the player, which would stop a middle nurse's knives.
+		for (int n = 0; n < 3; n++) manager.nursepoint[n] = Go("nursepoint" + (n + 1), null, 26 + (n % 2) * 2, 0, -10 + n * 8).transform;
 	}
 
 	static void Scenery()

@@ -516,7 +516,7 @@ public class ZombieManager : MonoBehaviour {
 		showwaves(i+1);
 		Invoke("hidewaves", 2);
 		generateStep-=0.5f;
-		if(i>4)
+		if(i>5)
 		{
 			wave6+=3;
 			smallbossnum++;
@@ -802,6 +802,7 @@ public class ZombieManager : MonoBehaviour {
 	
 	private void paihangbang()
 	{
+		int i=ZombieManager.i+1;//the wave counts from 1, as the panels show it
 		 if(playerstate.fenshu>PlayerPrefs.GetInt("fenshumax1",0))
 		{
 		PlayerPrefs.SetInt("fenshumax3",PlayerPrefs.GetInt("fenshumax2",0));

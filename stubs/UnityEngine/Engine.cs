@@ -169,6 +169,9 @@ namespace UnityEngine
 			if ((object)obj != null) doomed.Add(new KeyValuePair<Object, double>(obj, now + t));
 		}
 
+		// Destroyed by the end of this frame: as in Unity, whose physics step came before this frame's scripts.
+		internal static bool Dying(Object obj) { return doomed.Any(d => d.Key == obj && d.Value <= now + 1e-6); }
+
 		static void Remove(Object obj)
 		{
 			if (obj.destroyed) return;

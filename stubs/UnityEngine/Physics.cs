@@ -161,7 +161,7 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.Live())
 			{
 				Rigidbody body = go.GetComponent<Rigidbody>();
-				if (body == null || !go.activeInHierarchy) continue;
+				if (body == null || !go.activeInHierarchy || Engine.Dying(body) || Engine.Dying(go)) continue;
 				if (body.useGravity) body.velocity += gravity * Time.deltaTime;
 				Vector3 move = body.velocity * Time.deltaTime;
 				int steps = Mathf.Max(1, Mathf.CeilToInt(move.magnitude / 0.25f));
