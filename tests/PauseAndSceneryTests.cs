@@ -8,7 +8,7 @@ public class PauseAndSceneryTests
 	static Play Round(string prefs = "")
 	{
 		Play play = new Play("FirstWrite=s:1\njinqian=i:5000\n" + prefs);
-		play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go", "wait 0.1");
+		play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go");
 		return play;
 	}
 
@@ -62,12 +62,12 @@ public class PauseAndSceneryTests
 			foreach (string[] way in ways)
 			{
 				coins -= 10;
-				Assert.Contains(way[1], play.Do("tap buybomb", "tap pause", "tap pause1/" + way[0], "wait 0.1"));
+				Assert.Contains(way[1], play.Do("tap buybomb", "tap pause", "tap pause1/" + way[0]));
 				Assert.Equal(1, Time.timeScale);
 				Assert.Contains("jinqian=i:" + coins + "\n", play.Prefs);
-				if (way[0] == "shop") play.Do("tap panel/go", "wait 0.1");
+				if (way[0] == "shop") play.Do("tap panel/go");
 			}
-			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go", "wait 0.1", "tap buybomb", "tap pause");
+			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go", "tap buybomb", "tap pause");
 			Assert.Contains("Application.Quit", play.Do("tap pause1/quit"));
 			Assert.True(Engine.HasQuit);
 			Assert.Contains("jinqian=i:4960\n", play.Prefs);

@@ -51,7 +51,7 @@ public class SharedCallTests
 	{
 		using (Play play = new Play("FirstWrite=s:1\n"))
 		{
-			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go", "wait 0.1");
+			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go");
 			LevelManager.reset();
 			LevelManager.StartNewLevel();
 			LevelManager.StartNewLevel();

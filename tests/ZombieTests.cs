@@ -24,7 +24,7 @@ public class ZombieTests
 	static Play Round(string prefs = "")
 	{
 		Play play = new Play("FirstWrite=s:1\n" + prefs);
-		play.Do("tap mainui/Buttonstart/Buttonstart", "wait 0.1", "tap panel/go");
+		play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go");
 		Random.InitState(1);
 		return play;
 	}
