@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public float speed = 1;
-		public WrapMode wrapMode;
 		internal AnimationClip clip;
 	}
 
@@ -25,7 +24,7 @@ namespace UnityEngine
 		internal override void OnCopied()
 		{
 			Dictionary<string, AnimationState> copy = new Dictionary<string, AnimationState>();
-			foreach (KeyValuePair<string, AnimationState> s in states) copy[s.Key] = new AnimationState { speed = s.Value.speed, wrapMode = s.Value.wrapMode, clip = s.Value.clip };
+			foreach (KeyValuePair<string, AnimationState> s in states) copy[s.Key] = new AnimationState { speed = s.Value.speed, clip = s.Value.clip };
 			states = copy;
 		}
 

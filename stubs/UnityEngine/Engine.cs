@@ -147,12 +147,12 @@ namespace UnityEngine
 			if (mb.enabled) Call(mb, "OnEnable");
 		}
 
-		internal static void Activate(GameObject root, bool state, bool recursive)
+		internal static void Activate(GameObject root, bool state)
 		{
 			List<GameObject> tree = new List<GameObject>();
 			Gather(root, tree);
 			List<GameObject> before = tree.Where(g => g.activeInHierarchy).ToList();
-			foreach (GameObject go in recursive ? tree : new List<GameObject> { root }) go.selfActive = state;
+			foreach (GameObject go in tree) go.selfActive = state;
 			if (root.dormant || building) return;
 			WakeAll(tree.Where(g => g.activeInHierarchy && !before.Contains(g)).ToList());
 			routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
@@ -351,7 +351,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int loadedLevel { get { return Engine.Scene; } }
 		public static void LoadLevel(int level) { Engine.RequestLevel(level); }
 		public static void OpenURL(string url) { Engine.Log("OpenURL " + url); }
 		public static void Quit()

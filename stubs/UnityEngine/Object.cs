@@ -57,10 +57,7 @@ namespace UnityEngine
 		{
 			get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
-		public void SetActive(bool state) { Engine.Activate(this, state, false); }
-		public void SetActiveRecursively(bool state) { Engine.Activate(this, state, true); }
+		public void SetActiveRecursively(bool state) { Engine.Activate(this, state); }
 
 		public T GetComponent<T>() where T : class
 		{

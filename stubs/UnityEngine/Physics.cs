@@ -50,8 +50,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public float mass = 1;
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force * (Engine.FrameTime / mass); }
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force * Engine.FrameTime; }
 	}
 
 	public struct ContactPoint
