@@ -157,6 +157,7 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			Collider[] colliders = Colliders().ToArray();
 			foreach (GameObject go in Engine.Live())
 			{
 				Rigidbody body = go.GetComponent<Rigidbody>();
@@ -168,9 +169,9 @@ namespace UnityEngine
 				{
 					go.transform.position += move / steps;
 					foreach (Collider mine in go.GetComponents<Collider>().Where(c => c.Live))
-						foreach (Collider other in Colliders())
+						foreach (Collider other in colliders)
 						{
-							if (Ignored(mine, other) || !Overlap(mine, other) || now.Contains((mine, other))) continue;
+							if (!other.Live || Ignored(mine, other) || !Overlap(mine, other) || now.Contains((mine, other))) continue;
 							now.Add((mine, other));
 							now.Add((other, mine));
 							if (touching.Contains((mine, other))) continue;
