@@ -236,7 +236,7 @@ public class ChooseWeapon : MonoBehaviour {
 	void gobutton1()
 	{
 		// Swaps the gun view for panel1 and its coin label; backbutton1 reverses this, and its
-		// initGuns call resets the selection to gun 1.
+		// initGuns and tweenGun calls reset the selection to gun 1.
 		panel1.SetActiveRecursively(true);
 		
 
@@ -253,6 +253,7 @@ public class ChooseWeapon : MonoBehaviour {
 		panel.SetActiveRecursively(true);
 		panel1.SetActiveRecursively(false);
 		initGuns ();
+		tweenGun ();
 		
 	}
 	

@@ -89,21 +89,26 @@ public class WeaponsTests
 		using (Play play = new Play(Rich + "lock3=i:1\n"))
 		{
 			play.Do(Open);
+			Assert.Contains("onBackbtnClick\nAdunionIns.CloseBannerAdCs\nscene 0 loaded", play.Do("tap panel/back"));
+			play.Do(Open);
 			Assert.Contains("scene 2 loaded", play.Do("tap panel/b3", "tap panel/go"));
 			foreach (string saved in new[] { "gun=i:2", "jinqian=i:5000", "lock1=i:1", "lock2=i:0", "lock3=i:1" })
 				Assert.Contains(saved + "\n", play.Prefs);
 		}
-		using (Play play = new Play(Rich))
+		using (Play play = new Play("FirstWrite=s:1\njinqian=i:3000\nlock2=i:1\n"))
 		{
 			play.Do(Open);
-			Assert.Contains("label p1money: 5000\n", play.Do("tap panel/coins", "show"));
+			Assert.Contains("label p1money: 3000\n", play.Do("tap panel/b2", "wait 1", "tap panel/coins", "show"));
 			Assert.Null(GameObject.Find("Guns"));
 			Assert.Null(GameObject.Find("panel"));
-			play.Do("tap panel1/back");
-			Assert.NotNull(GameObject.Find("Guns/gun1"));
+			Assert.Contains("label price: 500\n", play.Do("tap panel1/back", "show"));
 			Assert.NotNull(GameObject.Find("panel/b1"));
 			Assert.Null(GameObject.Find("panel1"));
-			Assert.Contains("onBackbtnClick\nAdunionIns.CloseBannerAdCs\nscene 0 loaded", play.Do("tap panel/back"));
+			Assert.Equal("1", Lit("mark", 3));
+			Assert.Equal("1 4 7", Lit("star", 9));
+			Assert.Contains("Guns: active True, local (0, 0, 0)", play.Do("wait 0.5", "show Guns"));
+			Assert.Contains("scene 2 loaded", play.Do("tap panel/go"));
+			Assert.Contains("gun=i:0\n", play.Prefs);
 		}
 	}
 }
