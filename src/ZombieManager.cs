@@ -582,7 +582,7 @@ public class ZombieManager : MonoBehaviour {
 			govermoney.text=string.Empty +playerstate.jinqian;
 			shadishu.text=string.Empty + killed;
 			headshots.text=string.Empty + hdnum;
-			combos.text=string.Empty + maxcombos;
+			combos.text=string.Empty + Mathf.Max(maxcombos,playerstate.combos);
 			if(playerstate.useedzidan==0)
 			{
 				usedbomb.text="0";

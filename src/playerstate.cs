@@ -132,7 +132,7 @@ public class playerstate : MonoBehaviour {
 		DragCross.pause=true;
 		
 		scorestext.text=""+fenshu;
-		combotext.text=""+ZombieManager.maxcombos;
+		combotext.text=""+Mathf.Max(ZombieManager.maxcombos,combos);
 		if(useedzidan==0){
 			hitratetext.text="0%";
 		}else{

@@ -29,7 +29,7 @@ public class PauseAndSceneryTests
 			string shown = play.Do("tap fire", "tap pause", "show");
 			Assert.True(zombie.isDead);
 			Assert.Contains("ShowFullScreenAdCs gamepause", shown);
-			foreach (string line in new[] { "score: 20", "combo: 0", "rate: 50%", "killed: 0", "headshots: 1", "wave: 1", "coins: 4990" })
+			foreach (string line in new[] { "score: 20", "combo: 1", "rate: 50%", "killed: 0", "headshots: 1", "wave: 1", "coins: 4990" })
 				Assert.Contains("label pause" + line + "\n", shown);
 			Assert.DoesNotContain("label health", shown);
 			Assert.Contains("jinqian=i:4990\n", play.Prefs);
@@ -67,7 +67,18 @@ public class PauseAndSceneryTests
 				Assert.Contains("jinqian=i:" + coins + "\n", play.Prefs);
 				if (way[0] == "shop") play.Do("tap panel/go");
 			}
-			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go", "tap buybomb", "tap pause");
+			// After game over, restart, and menu then start then go, each give a round that runs.
+			play.Do("tap mainui/Buttonstart/Buttonstart", "tap panel/go");
+			foreach (string[] way in new[] { new[] { "tap panelgameover/restart" }, new[] { "tap panelgameover/menu", "tap mainui/Buttonstart/Buttonstart", "tap panel/go" } })
+			{
+				while (Time.timeScale > 0) play.Do("wait 1");
+				string shown = play.Do(way.Append("wait 15").Append("show").ToArray());
+				Assert.Equal(1, Time.timeScale);
+				Assert.DoesNotContain("label wave", shown);
+				Assert.Contains("(Clone) hp", shown);
+			}
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(play.Output, "gamegift").Count);
+			play.Do("tap buybomb", "tap pause");
 			Assert.Contains("Application.Quit", play.Do("tap pause1/quit"));
 			Assert.True(Engine.HasQuit);
 			Assert.Contains("jinqian=i:4960\n", play.Prefs);

@@ -174,6 +174,8 @@ public class ZombieTests
 		{
 			Shoot(play, Head(Until(play, Attacking)));
 			Shoot(play, new Vector3(20, 6, 2));
+			Shoot(play, Head(Until(play, Attacking)));
+			Shoot(play, Head(Until(play, Attacking)));
 			Until(play, g => playerstate.health == 0);
 			play.Do("wait 0.1");
 			Assert.Equal("Die", GameObject.Find("mainCam").GetComponent<Animation>().Playing);
@@ -181,11 +183,11 @@ public class ZombieTests
 			Assert.Equal(1, Time.timeScale);
 			string shown = play.Do("wait 0.3", "show");
 			Assert.Equal(0, Time.timeScale);
-			Assert.Contains("ShowFullScreenAdCs gamegift", shown);
-			Assert.Contains("label overcoins: 300\nlabel overkilled: 1\nlabel overheadshots: 1\nlabel overcombo: 1\nlabel overrate: 50%\nlabel overwave: 1\nlabel overscore: 20\n", shown);
-			foreach (string saved in new[] { "fenshumax2=i:20", "fenshumax3=i:10", "fenshulast=i:20", "killedmax2=i:1", "killedlast=i:1", "wavemax1=i:1", "wavelast=i:1", "rate2=i:50", "ratelast=i:50", "bomb=i:3" })
+			Assert.Contains("label overcoins: 300\nlabel overkilled: 3\nlabel overheadshots: 3\nlabel overcombo: 2\nlabel overrate: 75%\nlabel overwave: 1\nlabel overscore: 80\n", shown);
+			foreach (string saved in new[] { "fenshumax1=i:900", "fenshumax2=i:80", "fenshumax3=i:10", "fenshulast=i:80", "killedmax1=i:3", "killedmax2=i:1", "killedlast=i:3", "wavemax1=i:1", "wavelast=i:1", "rate1=i:80", "rate2=i:75", "ratelast=i:75", "bomb=i:3" })
 				Assert.Contains(saved + "\n", play.Prefs);
-			Assert.Contains("label scores2: 20\n", play.Do("tap panelgameover/menu", "tap mainui/Buttonscores/Buttonscores", "show"));
+			Assert.Contains("label scores1: 900\nlabel scores2: 80\nlabel scores3: 10\n", play.Do("tap panelgameover/menu", "tap mainui/Buttonscores/Buttonscores", "show"));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(play.Output, "ShowFullScreenAdCs gamegift"));
 		}
 	}
 

@@ -67,6 +67,8 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			// A level that a tap asked for between frames loads at the end of the tap's frame, before the clock moves.
+			if (LoadPending()) return;
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			now += Time.deltaTime;
@@ -98,7 +100,16 @@ namespace UnityEngine
 			GUI.lastTexts = GUI.texts.ToList();
 			foreach (KeyValuePair<Object, double> d in doomed.ToArray())
 				if (d.Value <= now + 1e-6) { doomed.Remove(d); Remove(d.Key); }
-			if (pendingLevel >= 0) { int level = pendingLevel; Clear(); Load(level); }
+			LoadPending();
+		}
+
+		static bool LoadPending()
+		{
+			if (pendingLevel < 0) return false;
+			int level = pendingLevel;
+			Clear();
+			Load(level);
+			return true;
 		}
 
 		static IEnumerable<Behaviour> Behaviours()
