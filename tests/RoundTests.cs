@@ -170,20 +170,29 @@ public class RoundTests
 			UnityEngine.Random.InitState(2);
 			play.Do("wait 15");
 			for (int s = 0; s < 15 && Zombies().Count(Stands) < 2; s++) play.Do("wait 1");
+			// Zombies within the blast's radius lose hit points, more the nearer they are.
+			ZombieDamageReceiver[] zombies = null;
+			float[] hp = null;
+			void Before() { zombies = Zombies(); hp = zombies.Select(z => z.hitPoints).ToArray(); }
+			Vector3 Blast()
+			{
+				Vector3 blast = GameObject.Find("explosion(Clone)").transform.position;
+				var hurt = zombies.Select((z, k) => new { d = Vector3.Distance(z.transform.position, blast), loss = hp[k] - z.hitPoints }).OrderBy(h => h.d).ToArray();
+				Assert.Contains(hurt, a => a.loss > 0);
+				foreach (var a in hurt)
+				{
+					Assert.True(a.d > 14 || a.loss > 0);
+					Assert.True(a.d < 16 || a.loss == 0);
+					Assert.All(hurt.Where(b => b.d > a.d + 2 && a.d < 15), b => Assert.True(a.loss > b.loss));
+				}
+				return blast;
+			}
 			play.Aim(Zombies().First(Stands).transform.position);
-			ZombieDamageReceiver[] zombies = Zombies();
-			float[] hp = zombies.Select(z => z.hitPoints).ToArray();
+			Before();
 			Assert.Contains("label bombs: 0\n", play.Do("tap bomb", "show"));
 			Assert.Equal(1, Count("grenade(Clone)"));
 			play.Do("wait 0.2");
-			Vector3 blast = GameObject.Find("explosion(Clone)").transform.position;
-			var hurt = zombies.Select((z, k) => new { d = Vector3.Distance(z.transform.position, blast), loss = hp[k] - z.hitPoints }).OrderBy(h => h.d).ToArray();
-			foreach (var a in hurt)
-			{
-				Assert.True(a.d > 14 || a.loss > 0);
-				Assert.True(a.d < 16 || a.loss == 0);
-				Assert.All(hurt.Where(b => b.d > a.d + 2 && a.d < 15), b => Assert.True(a.loss > b.loss));
-			}
+			Blast();
 			string shown = play.Do("wait 0.4", "show");
 			Assert.Contains("label bombs: 1\n", shown);
 			Assert.Contains("label coins: 15\n", shown);
@@ -191,10 +200,11 @@ public class RoundTests
 			Assert.Contains("label bombs: 2\nlabel coins: 5\n", play.Do("tap buybomb", "show"));
 			play.Do("wait 2");
 			play.Aim(new Vector3(3, -1, 2));
+			Before();
 			play.Do("tap bomb", "wait 0.3");
 			Assert.Equal(0, Count("explosion(Clone)"));
 			play.Do("wait 0.4");
-			Assert.Equal(1, Count("explosion(Clone)"));
+			Assert.InRange(Blast().y, -1.5f, 0);
 			shown = play.Do("tap bomb", "wait 0.6", "tap buybomb", "show", "wait 0.5");
 			Assert.Contains("label bombs: 0\nlabel coins: 5\n", shown);
 			Assert.Contains("label nomoney: $0", shown);

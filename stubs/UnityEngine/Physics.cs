@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics and cameras, plainly: every enabled collider is an axis-aligned box,
-// rigidbodies move by their velocity and gravity, and overlaps send OnCollisionEnter. Camera is a
-// perspective camera that turns screen points into rays and world points into screen points.
+// rigidbodies move by their velocity and gravity until a collider with no rigidbody stops them, and
+// overlaps send OnCollisionEnter. Camera is a perspective camera that turns screen points into rays
+// and world points into screen points.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -165,13 +166,17 @@ namespace UnityEngine
 				if (body.useGravity) body.velocity += gravity * Time.deltaTime;
 				Vector3 move = body.velocity * Time.deltaTime;
 				int steps = Mathf.Max(1, Mathf.CeilToInt(move.magnitude / 0.25f));
-				for (int s = 0; s < steps; s++)
+				bool stopped = false;
+				for (int s = 0; s < steps && !stopped; s++)
 				{
 					go.transform.position += move / steps;
 					foreach (Collider mine in go.GetComponents<Collider>().Where(c => c.Live))
 						foreach (Collider other in colliders)
 						{
-							if (!other.Live || Ignored(mine, other) || !Overlap(mine, other) || now.Contains((mine, other))) continue;
+							if (!other.Live || Ignored(mine, other) || !Overlap(mine, other)) continue;
+							// A collider with no rigidbody of its own is solid: the body stops at it, its velocity gone.
+							stopped |= other.GetComponent<Rigidbody>() == null;
+							if (now.Contains((mine, other))) continue;
 							now.Add((mine, other));
 							now.Add((other, mine));
 							if (touching.Contains((mine, other))) continue;
@@ -179,6 +184,7 @@ namespace UnityEngine
 							Hit(other, mine);
 						}
 				}
+				if (stopped) { go.transform.position -= move / steps; body.velocity = Vector3.zero; }
 			}
 			touching = now;
 		}
