@@ -5,7 +5,6 @@ using Xunit;
 
 public class RoundTests
 {
-	// The tap that loads a scene runs no frame of it, so a short wait lets its Start run first.
 	static Play Round(string prefs = "", string gun = "b1")
 	{
 		Play play = new Play("FirstWrite=s:1\nlock2=i:1\nlock3=i:1\n" + prefs);
