@@ -177,6 +177,7 @@ public class ZombieDamageReceiver : MonoBehaviour
 				zombieAnim.CrossFade("crawl");
 				int tempFloat = (int)Arr[0];
 				hitPoints-= tempFloat;
+				if(hitPoints<=0){SetDead();}
 				gameObject.GetComponent<CharacterController>().center=new Vector3(0.1f,-1.2f,0.8f);
 				}
 				

@@ -323,9 +323,9 @@ public class gunfire : MonoBehaviour {
 	
 	int Comparison(RaycastHit x,RaycastHit y)
 	{
-		int num1=(int)x.distance;
-		int num2=(int)y.distance;
-		return num1-num2;
+		float num1=x.distance;
+		float num2=y.distance;
+		return num1.CompareTo(num2);
 	}
 	
 	void secondfireon()

@@ -35,7 +35,7 @@ public class RoundTests
 	static bool Clear(ZombieDamageReceiver z, float y)
 	{
 		Vector3 eye = Camera.main.transform.position;
-		RaycastHit[] hits = Physics.RaycastAll(new Ray(eye, z.transform.position + new Vector3(0, y, 0) - eye), 100, ~(1 << 2));
+		RaycastHit[] hits = Physics.RaycastAll(new Ray(eye, z.transform.position + new Vector3(0, y, 0) - eye), 100, ~(1 << 2)).OrderBy(h => h.distance).ToArray();
 		return hits.Length > 0 && (hits[0].transform == z.transform || hits[0].transform.parent == z.transform);
 	}
 
@@ -121,6 +121,7 @@ public class RoundTests
 			play.Aim(zombie.transform.position + new Vector3(0, -0.6f, 0));
 			play.Do("tap fire");
 			Assert.True(zombie.iscrawling);
+			Assert.Equal(70, zombie.hitPoints); // the leg, a tenth nearer than the body, takes the shot
 			play.Aim(zombie.transform.position + new Vector3(0, 1.3f, 0));
 			play.Do("tap fire");
 			Assert.True(zombie.isDead);
@@ -130,6 +131,15 @@ public class RoundTests
 			Assert.Contains("label miss: MISS (alpha 0.99)\n", play.Do("tap fire", "show"));
 			Assert.Equal(0, playerstate.combos);
 			Assert.Equal(1, ZombieManager.maxcombos);
+			// A leg shot that takes the last hit points kills once the zombie is down.
+			zombie = Standing(play);
+			play.Aim(zombie.transform.position);
+			play.Do("tap fire", "wait 2", "tap fire", "wait 0.4", "tap fire", "wait 0.4");
+			Assert.Equal(10, zombie.hitPoints);
+			play.Aim(zombie.transform.position + new Vector3(0, -0.6f, 0));
+			play.Do("tap fire", "wait 1.2");
+			Assert.True(zombie.isDead);
+			Assert.Equal(1, playerstate.combos);
 		}
 	}
 

@@ -135,7 +135,7 @@ namespace UnityEngine
 				if (!miss && enter > 0 && enter <= distance)
 					hits.Add(new RaycastHit { collider = c, distance = enter, point = ray.GetPoint(enter) });
 			}
-			return hits.OrderBy(h => h.distance).ToArray();
+			return hits.ToArray(); // in the colliders' order: Unity leaves it undefined
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
