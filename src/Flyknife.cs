@@ -30,9 +30,9 @@ public class Flyknife : MonoBehaviour {
 			collisionp=transform.localPosition;
 			p=(Vector2)cam.WorldToScreenPoint(collisionp);
 			p=new Vector2(p.x-Screen.width/2,p.y-Screen.height/2);
-			NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
-			GameObject.Find("daoba(Clone)").transform.localScale=new Vector3(283,336,0);
-			GameObject.Find("daoba(Clone)").transform.localPosition=new Vector3(0,0,0);
+			GameObject blade=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
+			blade.transform.localScale=new Vector3(283,336,0);
+			blade.transform.localPosition=new Vector3(0,0,0);
 			Destroy(gameObject);
 			object[] attack=new object[3];
 			attack[0]= 10;

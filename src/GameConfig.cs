@@ -3,7 +3,7 @@
  * ConfigInfo once and calls getLocalConfig. On the first run, that wipes all preferences and
  * writes a FirstWrite marker; on later runs, it loads coins into playerstate.jinqian and the gun
  * ownership flags. UpdateLocalConfig and UpdateLocalCoins write these values back. checkTop keeps,
- * per key, a descending top-three list stored as key1..key3, with "topNum" counting the filled
+ * per key, a descending top-three list stored as key1..key3, with key+"topNum" counting its filled
  * slots.
  */
 using UnityEngine;
@@ -61,17 +61,17 @@ public class GameConfig : MonoBehaviour {
 		// topNum is raised for the next call before the stored scores are read, so the loop still
 		// reads the old count. For example, with topNum 2, stored 300 and 100, and a new 200, the
 		// list sorts to 300, 200, 100, and topNum becomes 3.
-		if(PlayerPrefs.HasKey("topNum"))
+		if(PlayerPrefs.HasKey(key+"topNum"))
 		{
 
-			int num=PlayerPrefs.GetInt("topNum");
+			int num=PlayerPrefs.GetInt(key+"topNum");
 
 			if(num>=3)
 			{
                 num = 3;
-				PlayerPrefs.SetInt("topNum",3);
+				PlayerPrefs.SetInt(key+"topNum",3);
 			} else {
-				PlayerPrefs.SetInt("topNum", num+1); 
+				PlayerPrefs.SetInt(key+"topNum", num+1); 
 			}
 			
 			for(int i=0;i< num;i++)
@@ -79,7 +79,7 @@ public class GameConfig : MonoBehaviour {
                 list.Add(PlayerPrefs.GetInt(key+(i+1)));
 			}
 		}else{
-			PlayerPrefs.SetInt("topNum", 1); 
+			PlayerPrefs.SetInt(key+"topNum", 1); 
 		}
 		list.Add ((int)values);
 		list.Sort();
@@ -122,7 +122,7 @@ public class GameConfig : MonoBehaviour {
 
     public static void clearTop(string key)
 	{
-		int num=PlayerPrefs.GetInt("topNum");
+		int num=PlayerPrefs.GetInt(key+"topNum");
 		for(int i=0;i< num;i++)
 		{
             PlayerPrefs.DeleteKey(key + (i + 1));

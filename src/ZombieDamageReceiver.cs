@@ -136,10 +136,10 @@ public class ZombieDamageReceiver : MonoBehaviour
 				Debug.Log("fuck");
 			else
 				ps.Play();
-			NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),headshotted);
+			GameObject headtext=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),headshotted);
 			Vector2 p=new Vector2(0,190);
-			GameObject.Find("headshotted(Clone)").transform.localScale=new Vector3(100,100,0);
-			GameObject.Find("headshotted(Clone)").transform.localPosition=p;
+			headtext.transform.localScale=new Vector3(100,100,0);
+			headtext.transform.localPosition=p;
 			ZombieManager.hdnum++;
 			bacsicScore=20;
 			if(headshotsound){

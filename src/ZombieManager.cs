@@ -127,7 +127,7 @@ public class ZombieManager : MonoBehaviour {
 		switch(i)
 		{
 		case 0:
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<waves[i])//就照这个1杆子，同时出1个
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<waves[i])//就照这个1杆子，同时出1个
 			{
 				
 				putong();
@@ -139,7 +139,7 @@ public class ZombieManager : MonoBehaviour {
 			}
 			break;
 		case 1:
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<waves[i])//第2杆子增加跑僵
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<waves[i])//第2杆子增加跑僵
 			{
 				
 				int a=Random.Range(0,2);
@@ -179,7 +179,7 @@ public class ZombieManager : MonoBehaviour {
 			}
 			break;
 		case 2:
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<waves[i])//第3杆子增加刀僵
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<waves[i])//第3杆子增加刀僵
 			{
 				if(totalZombieNum<waves[i]-1)
 				{
@@ -229,7 +229,7 @@ public class ZombieManager : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<waves[i])//第4杆子增加大小僵
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<waves[i])//第4杆子增加大小僵
 			{
 				if(totalZombieNum<waves[i]-1)
 				{
@@ -306,7 +306,7 @@ public class ZombieManager : MonoBehaviour {
 			}
 			break;
 		case 4:
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<waves[i])
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<waves[i])
 			{
 				if(totalZombieNum==5)
 				{
@@ -407,7 +407,7 @@ public class ZombieManager : MonoBehaviour {
 		}
 		else if(i>4)
 		{
-			if ((Time.time - preTime > generateStep) && (ZombieNum <= maxZombieNum)&&totalZombieNum<wave6)
+			if ((Time.time - preTime > generateStep) && (ZombieNum < maxZombieNum)&&totalZombieNum<wave6)
 			{
 				if(totalZombieNum==smallbossnum)
 				{
@@ -585,6 +585,7 @@ public class ZombieManager : MonoBehaviour {
 			combos.text=string.Empty + Mathf.Max(maxcombos,playerstate.combos);
 			if(playerstate.useedzidan==0)
 			{
+				hitrate=0;
 				usedbomb.text="0";
 			}
 			else

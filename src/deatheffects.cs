@@ -25,7 +25,7 @@ public class DeathEffects : MonoBehaviour
 	void  Update ()
 	{
 
-		if (playerstate.health == 0&&!ZombieManager.playerdead) {
+		if (playerstate.health == 0&&!ZombieManager.playerdead&&!IsInvoking("dead")) {
 			Destroy (GetComponent<camerarotatez> ());
 			animation.wrapMode = WrapMode.Once;
 			animation.Play ("Die");

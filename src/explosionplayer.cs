@@ -111,6 +111,7 @@ public class explosionplayer : MonoBehaviour {
 		
 		if (particleEmitter) {
 			particleEmitter.emit = true;
+			particleEmitter.Emit();
 			particleEmitter.emit = false;
 		}
 		

@@ -127,7 +127,7 @@ public class gunfire : MonoBehaviour {
 			yield return new WaitForSeconds(.5f);
 			canbomb=true;
 		}
-		if(playerstate.bombleft<=0)
+		else if(playerstate.bombleft<=0)
 		{
 			if(playerstate.jinqian>=10)
 			{

@@ -16,7 +16,7 @@ public class pause : MonoBehaviour {
 	scores.text=""+playerstate.fenshu;
 	NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Anchor"),pause1);
 	scores.text=""+playerstate.fenshu;
-	b1.transform.localPosition=new Vector3(-836.9648f,b1.transform.position.y,b1.transform.position.z);
+	b1.transform.localPosition=new Vector3(-836.9648f,b1.transform.localPosition.y,b1.transform.localPosition.z);
 	}
 	
 	

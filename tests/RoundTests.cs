@@ -202,7 +202,7 @@ public class RoundTests
 			Assert.Equal(1, Count("grenade(Clone)"));
 			play.Do("wait 0.2");
 			Blast();
-			string shown = play.Do("wait 0.4", "show");
+			string shown = play.Do("wait 0.4", "tap bomb", "show"); // none left: the tap buys one
 			Assert.Contains("label bombs: 1\n", shown);
 			Assert.Contains("label coins: 15\n", shown);
 			Assert.Contains("label nomoney: -$10", shown);
@@ -214,7 +214,7 @@ public class RoundTests
 			Assert.Equal(0, Count("explosion(Clone)"));
 			play.Do("wait 0.4");
 			Assert.InRange(Blast().y, -1.5f, 0);
-			shown = play.Do("tap bomb", "wait 0.6", "tap buybomb", "show", "wait 0.5");
+			shown = play.Do("tap bomb", "wait 0.6", "tap bomb", "tap buybomb", "show", "wait 0.5");
 			Assert.Contains("label bombs: 0\nlabel coins: 5\n", shown);
 			Assert.Contains("label nomoney: $0", shown);
 		}

@@ -201,6 +201,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Engine.now + time, repeat = -1 }); }
+		public bool IsInvoking(string method) { return Engine.invokes.Exists(i => i.target == this && i.method == method); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Engine.now + time, repeat = rate }); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method, object value = null) { return Engine.StartRoutine(this, Engine.Call(this, method, value) as IEnumerator, method); }
