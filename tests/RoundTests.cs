@@ -172,7 +172,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void BombsHurtNearZombiesMoreAndTheLastOneIsBought()
+	public void BombsHurtNearZombiesMoreAndATapWithNoneLeftBuysOne()
 	{
 		using (Play play = Round("jinqian=i:25\nbomb=i:1\n"))
 		{

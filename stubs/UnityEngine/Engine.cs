@@ -67,7 +67,7 @@ namespace UnityEngine
 
 		public static void Step()
 		{
-			// A level that a tap asked for between frames loads at the end of the tap's frame, before the clock moves.
+			// A level that a tap asked for between frames loads here, before the clock moves; this step runs nothing else.
 			if (LoadPending()) return;
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
