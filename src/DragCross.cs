@@ -116,7 +116,7 @@ public class DragCross : MonoBehaviour {
 				}
 				
 				// A Vector2 converts with z set to 0.
-				transform.localPosition=(Vector2)new Vector2(localX,localY); 
+				transform.localPosition=new Vector2(localX,localY); 
 				
 				
 				p0=purPosition.x;

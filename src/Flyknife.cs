@@ -28,7 +28,7 @@ public class Flyknife : MonoBehaviour {
 	{
 		if(collision.collider.name == "Cube1"){
 			collisionp=transform.localPosition;
-			p=(Vector2)cam.WorldToScreenPoint(collisionp);
+			p=cam.WorldToScreenPoint(collisionp);
 			p=new Vector2(p.x-Screen.width/2,p.y-Screen.height/2);
 			GameObject blade=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
 			blade.transform.localScale=new Vector3(283,336,0);

@@ -131,7 +131,7 @@ public class ZombieDamageReceiver : MonoBehaviour
 		{
 			
 			Instantiate(headparticles,hitp,headparticles.transform.rotation);
-			ParticleSystem ps =(ParticleSystem)gameObject.GetComponentInChildren<ParticleSystem>();
+			ParticleSystem ps =gameObject.GetComponentInChildren<ParticleSystem>();
 			if (ps == null)
 				Debug.Log("fuck");
 			else

@@ -58,7 +58,7 @@ public class ZombieMovement : MonoBehaviour {
 		controller.enabled = false;
 
 		zombieAnim = gameObject.GetComponentInChildren<Animation>();
-		headCollider = (BoxCollider[])gameObject.GetComponentsInChildren<BoxCollider>();
+		headCollider = gameObject.GetComponentsInChildren<BoxCollider>();
 
 		// These layer settings are global, so they affect every object on layers 8 and 9, not just
 		// this zombie.

@@ -9,7 +9,7 @@ public class playermove : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		canmove=false;
-		controller=gameObject.GetComponent<CharacterController>() as CharacterController;
+		controller=gameObject.GetComponent<CharacterController>();
 		mtransform=gameObject.transform;
 	}
 	
