@@ -93,8 +93,7 @@ public class LevelManager : MonoBehaviour
 	{
 		Vector3 numLeft = GetEnemyVector(curLevel-1) - curEnemy;
 		// For example, level 1 quota (6,0,0) minus curEnemy (2,0,0) leaves 4.
-		float num = numLeft.x + numLeft.y + numLeft.z;
-		return num;
+		return numLeft.x + numLeft.y + numLeft.z;
 	}
 	
 	public static void CheckLevelOver()

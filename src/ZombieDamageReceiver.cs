@@ -78,8 +78,7 @@ public class ZombieDamageReceiver : MonoBehaviour
 		{
 			return;
 		}
-		int da=(int)Arr[0];
-		hitPoints-=da;
+		hitPoints-=(int)Arr[0];
 		if(hitPoints<=0)
 		{
 			bacsicScore=10;
@@ -175,8 +174,7 @@ public class ZombieDamageReceiver : MonoBehaviour
 				gameObject.GetComponent<ZombieMovement>().attackdis-=0.5f;
 				zombieAnim.Stop();
 				zombieAnim.CrossFade("crawl");
-				int tempFloat = (int)Arr[0];
-				hitPoints-= tempFloat;
+				hitPoints-= (int)Arr[0];
 				if(hitPoints<=0){SetDead();}
 				gameObject.GetComponent<CharacterController>().center=new Vector3(0.1f,-1.2f,0.8f);
 				}

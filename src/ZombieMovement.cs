@@ -216,8 +216,7 @@ public class ZombieMovement : MonoBehaviour {
 	{
 
 		// i must be below the line's childCount.
-		Vector3 pos =line.transform.GetChild(i).position;
-		return pos;
+		return line.transform.GetChild(i).position;
 	}
 	void movetrue()
 	{

@@ -39,8 +39,6 @@ public class fps: MonoBehaviour
 
 		void OnGUI()
 		{
-				var aThing = string.Empty;
-				var aString = aThing + nowframe.ToString("f2");
-				GUI.Label(new Rect(10, 10, 100, 100), aString);
+				GUI.Label(new Rect(10, 10, 100, 100), nowframe.ToString("f2"));
 		}
 }

@@ -257,7 +257,7 @@ public class gunfire : MonoBehaviour {
 					}
 					else if(hits[i].collider.name=="Floor")
 					{
-						GameObject particle_concrete1=Instantiate(particle_concrete ,hits[i].point, particle_concrete.transform.rotation) as GameObject;
+						Instantiate(particle_concrete ,hits[i].point, particle_concrete.transform.rotation);
 						break;
 					}
 					else
@@ -323,9 +323,7 @@ public class gunfire : MonoBehaviour {
 	
 	int Comparison(RaycastHit x,RaycastHit y)
 	{
-		float num1=x.distance;
-		float num2=y.distance;
-		return num1.CompareTo(num2);
+		return x.distance.CompareTo(y.distance);
 	}
 	
 	void secondfireon()
